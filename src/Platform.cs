@@ -13,7 +13,7 @@ public class Platform : MonoBehaviour
         
     }
 
-    void FfixedUpdate()
+    void FixedUpdate()
     {
 	    // Comparing squared lengths avoids a square root: the 0.2 limit becomes 0.04.
 	    if ((this.transform.position - target.transform.position).sqrMagnitude <= minDistance * minDistance)

@@ -3,9 +3,9 @@ using UnityEngine;
 public class Singleton
 {
     /// <summary>
-    /// Held per object, not static, so each Singleton made with new keeps its own instance.
+    /// Static, so every Singleton hands out the one instance.
     /// </summary>
-    private Singleton instance;
+    private static Singleton instance;
     public Singleton GetInstance()
     {
         if(instance == null)

@@ -40,6 +40,7 @@ public class Switcher : MonoBehaviour
     {
         // Made in Awake so Player already exists when PlayerBeta.NotifyChange runs from Start.
         Player = ChangeTo(PlayerColor.Blue);
+        currentPlayer = "blue";
     }
 
     void Start()
