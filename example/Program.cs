@@ -19,7 +19,7 @@ string line;
 while (!Engine.quit && (line = Console.ReadLine()) != null)
 {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
-    if (words.Count == 2 && words[0] == "click") Engine.Broadcast(words[1]);
+    if (words.Count == 2 && words[0] == "click") Engine.Click(words[1]);
     else
     {
         int frames = words.Count > 0 && int.TryParse(words[0], out var n) ? n : 0;

@@ -100,12 +100,21 @@ namespace UnityEngine
                 if (due.left <= 0) DestroyNow(due.go);
                 else destroys.Add((due.go, due.left - Time.deltaTime));
             }
-            if (SceneManager.pending != null)
-            {
-                var name = SceneManager.pending;
-                SceneManager.pending = null;
-                Load(name);
-            }
+            LoadPending();
+        }
+
+        /// <summary>Calls NAME() on every active behaviour that has it, as a UI button does at the end of a frame.</summary>
+        public static void Click(string name)
+        {
+            Broadcast(name);
+            LoadPending();
+        }
+
+        static void LoadPending()
+        {
+            var name = SceneManager.pending;
+            SceneManager.pending = null;
+            if (name != null) Load(name);
         }
 
         static void DestroyNow(GameObject go)
@@ -130,8 +139,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Calls the named method on every enabled behaviour of the active objects, as a UI button or the loop does.</summary>
-        public static void Broadcast(string message, bool startedOnly = false)
+        static void Broadcast(string message, bool startedOnly = false)
         {
             foreach (var b in Behaviours().Where(b => b.started || !startedOnly)) Send(b, message);
         }
