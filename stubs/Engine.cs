@@ -61,6 +61,7 @@ namespace UnityEngine
         /// <summary>One frame of 0.02 s game time, with these keys held.</summary>
         public static void Frame(params KeyCode[] keys)
         {
+            LoadPending();
             Input.Next(keys);
             Time.deltaTime = 0.02f * Time.timeScale;
             Awaken(objects);
@@ -103,12 +104,8 @@ namespace UnityEngine
             LoadPending();
         }
 
-        /// <summary>Calls NAME() on every active behaviour that has it, as a UI button does at the end of a frame.</summary>
-        public static void Click(string name)
-        {
-            Broadcast(name);
-            LoadPending();
-        }
+        /// <summary>Calls NAME() on every active behaviour that has it, as a UI button does; a scene it loads comes with the next frame.</summary>
+        public static void Click(string name) => Broadcast(name);
 
         static void LoadPending()
         {

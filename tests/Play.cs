@@ -24,7 +24,6 @@ public abstract class Play
     {
         SceneManager.LoadScene(scene);
         Engine.Frame();
-        Engine.Frame();
     });
 
     protected static string Frames(int count, params KeyCode[] keys) => Output(() =>
