@@ -50,7 +50,7 @@ namespace UnityEngine
         }
 
         /// <summary>Every object not kept by DontDestroyOnLoad goes, and the scene is built.</summary>
-        public static void Load(string name)
+        static void Load(string name)
         {
             foreach (var go in objects.Where(o => o.transform.parent == null && !o.kept).ToList()) DestroyNow(go);
             Physics2D.Reset();

@@ -92,8 +92,7 @@ namespace UnityEngine
         }
 
         internal GameObject root => transform.parent == null ? this : transform.parent.gameObject.root;
-        internal bool inScene => !destroyed && !root.prefab;
-        public bool activeInHierarchy => inScene && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => !destroyed && !root.prefab && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public bool CompareTag(string tag) => this.tag == tag;
         public void SetActive(bool value) => activeSelf = value;
@@ -189,9 +188,7 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 point)
         {
             var p = Quaternion.Inverse(localRotation) * ((parent == null ? point : parent.InverseTransformPoint(point)) - localPosition);
-            return new Vector3(Unscale(p.x, localScale.x), Unscale(p.y, localScale.y), Unscale(p.z, localScale.z));
+            return new Vector3(p.x / localScale.x, p.y / localScale.y, p.z / localScale.z);
         }
-
-        static float Unscale(float value, float scale) => scale == 0 ? value : value / scale;
     }
 }
