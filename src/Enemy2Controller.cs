@@ -26,7 +26,8 @@ public class Enemy2Controller : MonoBehaviour {
 
     void OnTriggerExit2D(Collider2D other)
     {
-        enemySpotted = false;
+        if (other.gameObject.tag == "Player")
+            enemySpotted = false;
         Debug.Log(gameObject.name + "Se fue, no esta");
     }
 

@@ -202,6 +202,16 @@ public class Jobs : Play
         float x = patroller.position.x;
         Frames(10);
         Assert.True(patroller.position.x < x - 0.6f);
+
+        var passing = new GameObject("Passing");
+        passing.AddComponent<BoxCollider2D>().isTrigger = true;
+        passing.transform.position = patroller.position;
+        Frames(1);
+        passing.transform.position = new Vector3(100, 100);
+        Frames(1);
+        x = patroller.position.x;
+        Frames(10);
+        Assert.True(patroller.position.x < x - 0.6f);
     }
 
     [Fact]
