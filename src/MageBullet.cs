@@ -25,7 +25,7 @@ public class MageBullet : MonoBehaviour
         isReady = true;
         Debug.Log(_direction);
 
-        transform.rotation = Quaternion.Euler(direction);
+        transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
     }
 
     void Update()

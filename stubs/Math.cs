@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the vector, rotation and colour types that the scripts use.
+// Stand-in for the Unity engine: the vector, rotation and colour types and the Mathf helpers that the scripts use.
 using System;
 
 namespace UnityEngine
@@ -66,6 +66,7 @@ namespace UnityEngine
 
         /// <summary>Degrees about z, then x, then y.</summary>
         public static Quaternion Euler(Vector3 degrees) => Axis(0, 1, 0, degrees.y) * Axis(1, 0, 0, degrees.x) * Axis(0, 0, 1, degrees.z);
+        public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
 
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
@@ -86,6 +87,12 @@ namespace UnityEngine
             var r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
             return new Vector3(r.x, r.y, r.z);
         }
+    }
+
+    public static class Mathf
+    {
+        public const float Rad2Deg = 180f / MathF.PI;
+        public static float Atan2(float y, float x) => MathF.Atan2(y, x);
     }
 
     public struct Color
