@@ -198,10 +198,14 @@ public class Jobs : Play
         Assert.InRange(most, 31, 32);
         Assert.True(patroller.position.x < most - 1);
 
+        void ClosesInOnThePlayer()
+        {
+            float x = patroller.position.x;
+            Frames(10);
+            Assert.True(patroller.position.x < x - 0.6f);
+        }
         Player.transform.position = patroller.position - new Vector3(3, 0);
-        float x = patroller.position.x;
-        Frames(10);
-        Assert.True(patroller.position.x < x - 0.6f);
+        ClosesInOnThePlayer();
 
         var passing = new GameObject("Passing");
         passing.AddComponent<BoxCollider2D>().isTrigger = true;
@@ -209,9 +213,7 @@ public class Jobs : Play
         Frames(1);
         passing.transform.position = new Vector3(100, 100);
         Frames(1);
-        x = patroller.position.x;
-        Frames(10);
-        Assert.True(patroller.position.x < x - 0.6f);
+        ClosesInOnThePlayer();
     }
 
     [Fact]
