@@ -30,7 +30,7 @@ public class Bullet : MonoBehaviour
     }
 	
 	void OnTriggerEnter2D (Collider2D other) {
-		if((other).gameObject.tag != "Player") {
+		if(other.gameObject.tag != "Player") {
 			Destroy(this.gameObject);
 		}
 	}

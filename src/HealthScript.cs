@@ -20,7 +20,7 @@ public class HealthScript : MonoBehaviour
     void OnTriggerEnter2D(Collider2D otherCollider)
     {
         ShotScript shot = otherCollider.gameObject.GetComponent<ShotScript>();
-        SwordScript sword = (otherCollider).gameObject.GetComponent<SwordScript>();
+        SwordScript sword = otherCollider.gameObject.GetComponent<SwordScript>();
 
         if (shot != null)
         {

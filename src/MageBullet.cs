@@ -46,7 +46,7 @@ public class MageBullet : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if ((other).gameObject.tag != "Enemy") {
+        if (other.gameObject.tag != "Enemy") {
             Destroy(gameObject);
         }
        

@@ -26,7 +26,7 @@ public class PlayerAttack : MonoBehaviour
 
         // The helper is added at runtime and set as Green, so that Attack raises the atacando
         // flag.
-        animaciones = (this.gameObject.AddComponent(typeof(Animaciones)) as Animaciones);
+        animaciones = this.gameObject.AddComponent<Animaciones>();
         animaciones.SetAnimator(animator, Switcher.PlayerColor.Green);
         attackCollider.enabled = false;
     }
