@@ -31,11 +31,11 @@ public class RedEnemy : MonoBehaviour {
             // four shots leave per second.
             shootCooldown = shootingRate;
 
-            var shotTransform = Instantiate(shotPrefab, transform.position + 1*transform.forward, transform.rotation) as Rigidbody2D;
+            var shotBody = Instantiate(shotPrefab, transform.position + transform.forward, transform.rotation);
 
-            shotTransform.GetComponent<Rigidbody2D>().AddRelativeForce(new Vector2(1000, 0));
+            shotBody.AddRelativeForce(new Vector2(1000, 0));
 
-            ShotScript shot = shotTransform.gameObject.GetComponent<ShotScript>();
+            ShotScript shot = shotBody.gameObject.GetComponent<ShotScript>();
             if (shot != null) {
                 // HealthScript damages a target only when this flag differs from that target's
                 // isEnemy.
